@@ -1,0 +1,14 @@
+namespace vsslndepvis
+{
+    /// <summary>
+    /// Selects how much file detail is gathered.
+    /// </summary>
+    internal enum IncludeFiles
+    {
+        None,
+        ForAsmx,
+        MoreDetailed,
+        Required,
+        Assemblies
+    }
+}

@@ -1,0 +1,52 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace vsslndepvis
+{
+    /// <summary>
+    /// Writes analysis text into a RichTextBox, bolding whole lines.
+    /// </summary>
+    internal class PrettyPrinter : IPrettyPrinter
+    {
+        private const string NewLine = "\r\n";
+
+        private RichTextBox ed;
+
+        public PrettyPrinter(RichTextBox ed)
+        {
+            this.ed = ed;
+        }
+
+        public void AppendBoldLine(string line)
+        {
+            // Backup SelectionStart
+            int selectionStart = ed.SelectionStart;
+
+            // AppendText moves the caret to the end, so SelectionStart afterwards marks where the
+            // appended line ends.
+            ed.AppendText(line);
+
+            // Length to change
+            int selLength = ed.SelectionStart - selectionStart + 1;
+
+            // Set Font
+            var font = new Font(ed.Font, FontStyle.Bold);
+            // The newline is appended only after the selection is made, so the bold font never
+            // carries into the next line.
+            ed.Select(selectionStart, selLength);
+            ed.SelectionFont = font;
+
+            ed.AppendText(NewLine);
+        }
+
+        public void AppendLine()
+        {
+            ed.AppendText(NewLine);
+        }
+
+        public void AppendLine(string line)
+        {
+            ed.AppendText(line + NewLine);
+        }
+    }
+}
