@@ -1,0 +1,6 @@
+namespace Sample.Web.Services
+{
+    public class Orders
+    {
+    }
+}

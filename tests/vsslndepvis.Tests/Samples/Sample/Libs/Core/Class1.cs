@@ -1,0 +1,6 @@
+namespace Sample.Core
+{
+    public class Class1
+    {
+    }
+}

@@ -1,0 +1,4 @@
+Namespace Sample.Util
+    Public Module Module1
+    End Module
+End Namespace

@@ -1,0 +1,6 @@
+namespace Sample.Shared
+{
+    static class SharedInfo
+    {
+    }
+}
