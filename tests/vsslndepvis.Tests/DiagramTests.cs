@@ -60,6 +60,8 @@ namespace vsslndepvis.Tests
             ns.AddNamespace("dia", "http://lysator.liu.se/~alla/dia/");
             Assert.Equal(4, doc.SelectNodes("//dia:object[@type='Database - Table']", ns).Count);
             Assert.Equal(4, doc.SelectNodes("//dia:object[@type='Standard - BezierLine']", ns).Count);
+            // Dia reads a string from the element's text; it fails to open the file otherwise.
+            Assert.Equal("#A4#", doc.SelectSingleNode("//dia:attribute[@name='paper']//dia:string", ns).InnerText);
         }
 
         [Fact]

@@ -343,7 +343,10 @@ namespace dbscriptlib.DataDiagram
 			wr.WriteAttributeString( "name", "paper" );
 			wr.WriteStartElement( "composite", sNamespace );
 			wr.WriteAttributeString( "type", "paper" );
-			WriteAttribute( "name", "string", "#" + sPaperSize + "#" );
+			wr.WriteStartElement( "attribute", sNamespace );
+			wr.WriteAttributeString( "name", "name" );
+			wr.WriteElementString( "string", sNamespace, "#" + sPaperSize + "#" );
+			wr.WriteEndElement();
 			WriteAttribute( "tmargin", "real", "1.5" );
 			WriteAttribute( "bmargin", "real", "1.5" );
 			WriteAttribute( "lmargin", "real", "2.5" );
