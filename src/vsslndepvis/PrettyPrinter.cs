@@ -31,10 +31,12 @@ namespace vsslndepvis
 
             // Set Font
             var font = new Font(ed.Font, FontStyle.Bold);
-            // The newline is appended only after the selection is made, so the bold font never
-            // carries into the next line.
             ed.Select(selectionStart, selLength);
             ed.SelectionFont = font;
+            // Appended text takes the font at the caret, so the caret gets the plain font back and
+            // the bold font never carries into the next line.
+            ed.Select(ed.TextLength, 0);
+            ed.SelectionFont = ed.Font;
 
             ed.AppendText(NewLine);
         }

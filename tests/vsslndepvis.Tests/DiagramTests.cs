@@ -27,15 +27,16 @@ namespace vsslndepvis.Tests
         public void ProjectInfoLoader_AReferenceToAProjectNotLoadedAddsNoRelation()
         {
             SolutionInfo sln = Sample.Analyze(false, false, false);
-            sln.Project("Web").Selected = false;
+            sln.Project("Service").Selected = false;
             SolutionLoader.CalcDependencies(sln, s => { });
 
             GraphCollection gc = Load(new ProjectInfoLoader(sln, true));
 
-            Assert.Equal(new[] { "Apps/Service", "Libs/Core", "Libs/Util" }, gc.GetGraphs().SelectMany(g => g.Tables).Select(t => t.Name).OrderBy(n => n));
+            Assert.Equal(new[] { "Apps/Web", "Libs/Core", "Libs/Util" }, gc.GetGraphs().SelectMany(g => g.Tables).Select(t => t.Name).OrderBy(n => n));
+            // Only Core <-> Util: Web -> Service and Service -> Util each miss one end.
             var relations = gc.GetGraphs().SelectMany(g => g.Relations).ToList();
-            Assert.Equal(3, relations.Count);
-            Assert.DoesNotContain(relations, r => r.Objid == sln.Project("Web").ID);
+            Assert.Equal(2, relations.Count);
+            Assert.All(relations, r => Assert.NotEqual(sln.Project("Web").ID, r.Objid));
         }
 
         [Fact]

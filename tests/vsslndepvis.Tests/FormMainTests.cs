@@ -33,7 +33,13 @@ namespace vsslndepvis.Tests
                 Assert.Equal(new[] { "Core", "Util" }, Texts(libs.Nodes));
                 Assert.All(libs.Nodes.Cast<TreeNode>(), n => Assert.True(n.Checked && n.ForeColor == Color.Blue));
                 Assert.False(libs.Checked || root.Nodes[2].Checked);
-                Assert.Contains("Projects (VB.Net)", Find<RichTextBox>(form, "edItemAnalysis").Text);
+                RichTextBox info = Find<RichTextBox>(form, "edItemAnalysis");
+                Assert.Contains("Projects (VB.Net)", info.Text);
+                // Headings are bold, the lines below them are not.
+                info.Select(info.Text.IndexOf("Projects (C#)"), 1);
+                Assert.True(info.SelectionFont.Bold);
+                info.Select(info.Text.IndexOf("Util.vbproj"), 1);
+                Assert.False(info.SelectionFont.Bold);
             }
         }
 

@@ -21,13 +21,13 @@ namespace vsslndepvis.Tests
         /// Loads the sample with every C# and VB project selected, as the tree checks them, and
         /// reads the project files with the given options.
         /// </summary>
-        internal static SolutionInfo Analyze(bool assemblies = true, bool gacAssemblies = true, bool files = true, List<string> log = null)
+        internal static SolutionInfo Analyze(bool assemblies = true, bool gacAssemblies = true, bool files = true)
         {
             SolutionInfo sln = SolutionLoader.Load(SlnName);
             foreach (ProjectInfo pi in sln.Projects.Where(p => p.IsProject()))
                 pi.Selected = true;
             var options = new LoadOptions { LoadAssemblies = assemblies, LoadGacAssemblies = gacAssemblies, LoadFilesInProjects = files };
-            SolutionLoader.LoadProjects(sln, options, s => (log ?? new List<string>()).Add(s));
+            SolutionLoader.LoadProjects(sln, options, s => { });
             return sln;
         }
 
