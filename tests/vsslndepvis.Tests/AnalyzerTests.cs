@@ -15,7 +15,7 @@ namespace vsslndepvis.Tests
         [InlineData(nameof(AnalysisOptionEnum.ListWebServiceUrls), true, "Service|http://localhost:8733/OrderService/", "Web|http://localhost:8080/Web/Services/Orders.asmx")]
         [InlineData(nameof(AnalysisOptionEnum.ListProjectsProperties), true, "Core|Library|Sample.Core|Sample.Core|v4.8|AnyCPU", "Service|Exe|Sample.Service|||", "Util|Library|Sample.Util|Sample.Util|v4.8|", "Web|Library|Sample.Web|Sample.Web||")]
         [InlineData(nameof(AnalysisOptionEnum.ListModuleCoupling), true, "Core|1|1", "Service|1|1", "Util|1|2", "Web|1|0")]
-                [InlineData(nameof(AnalysisOptionEnum.ListDirectories), true, "~/Apps/Service", "~/Apps/Web", "~/Apps/Web/Services", "~/Libs/Core", "~/Libs/Core/Properties", "~/Libs/Util", "~/Libs/Util/My Project", "~/Shared")]
+        [InlineData(nameof(AnalysisOptionEnum.ListDirectories), true, "~/Apps/Service", "~/Apps/Web", "~/Apps/Web/Services", "~/Libs/Core", "~/Libs/Core/Properties", "~/Libs/Util", "~/Libs/Util/My Project", "~/Shared")]
         [InlineData(nameof(AnalysisOptionEnum.ListProjectDirectories), true, "Core|~/Libs/Core", "Core|~/Libs/Core/Properties", "Core|~/Shared", "Service|~/Apps/Service", "Service|~/Shared", "Util|~/Libs/Util", "Util|~/Libs/Util/My Project", "Web|~/Apps/Web", "Web|~/Apps/Web/Services")]
         [InlineData(nameof(AnalysisOptionEnum.ListAssemblyAttributes), true, "Core|AssemblyTitle|\"Sample.Core\"", "Core|AssemblyVersion|\"1.2.0.0\"", "Util|AssemblyTitle|\"Sample.Util\"")]
         [InlineData(nameof(AnalysisOptionEnum.ListFiles), false)]

@@ -128,7 +128,7 @@ namespace vsslndepvis.Controls
                 File.WriteAllBytes(filename, rgbPng);
 
                 if (chkOpenGeneratedFile.Checked)
-                    System.Diagnostics.Process.Start(filename);
+                    OpenGeneratedFile(filename);
             }
         }
 
@@ -147,7 +147,7 @@ namespace vsslndepvis.Controls
                     var diagramer = new dbscriptlib.DataDiagram.DiaDataDiagrammer(loader);
                     File.WriteAllText(filename, diagramer.GenerateDiagram());
                     if (chkOpenGeneratedFile.Checked)
-                        System.Diagnostics.Process.Start(filename);
+                        OpenGeneratedFile(filename);
 
                     return;
                 }
@@ -157,8 +157,20 @@ namespace vsslndepvis.Controls
                 var diagramer2 = new dbscriptlib.DataDiagram.DiaDataDiagrammer(loader2);
                 File.WriteAllText(filename, diagramer2.GenerateDiagram());
                 if (chkOpenGeneratedFile.Checked)
-                    System.Diagnostics.Process.Start(filename);
+                    OpenGeneratedFile(filename);
             }
+        }
+
+        /// <summary>
+        /// Under Mono on Unix, Process.Start(filename) does not open a document with the desktop's
+        /// program, so the saved file's full path is handed to xdg-open there.
+        /// </summary>
+        private static void OpenGeneratedFile(string filename)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("xdg-open", "\"" + Path.GetFullPath(filename) + "\"") { UseShellExecute = false });
+            else
+                System.Diagnostics.Process.Start(filename);
         }
 
         /// <summary>
