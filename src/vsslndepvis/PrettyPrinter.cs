@@ -12,9 +12,15 @@ namespace vsslndepvis
 
         private RichTextBox ed;
 
+        /// <summary>
+        /// One bold font serves every heading; the box draws its text with it, so it stays alive.
+        /// </summary>
+        private Font boldFont;
+
         public PrettyPrinter(RichTextBox ed)
         {
             this.ed = ed;
+            boldFont = new Font(ed.Font, FontStyle.Bold);
         }
 
         public void AppendBoldLine(string line)
@@ -30,9 +36,8 @@ namespace vsslndepvis
             int selLength = ed.SelectionStart - selectionStart + 1;
 
             // Set Font
-            var font = new Font(ed.Font, FontStyle.Bold);
             ed.Select(selectionStart, selLength);
-            ed.SelectionFont = font;
+            ed.SelectionFont = boldFont;
             // Appended text takes the font at the caret, so the caret gets the plain font back and
             // the bold font never carries into the next line.
             ed.Select(ed.TextLength, 0);

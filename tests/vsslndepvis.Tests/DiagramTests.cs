@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Xml;
 using dbscriptlib.DataDiagram;
 using Xunit;
@@ -63,6 +64,33 @@ namespace vsslndepvis.Tests
             Assert.Equal(4, doc.SelectNodes("//dia:object[@type='Standard - BezierLine']", ns).Count);
             // Dia reads a string from the element's text; it fails to open the file otherwise.
             Assert.Equal("#A4#", doc.SelectSingleNode("//dia:attribute[@name='paper']//dia:string", ns).InnerText);
+        }
+
+        class OneGraphLoader : ILoader
+        {
+            public void LoadData(GraphCollection gc)
+            {
+                Graph graph = gc.GetGraph(0);
+                graph.Tables.Add(new Table("A", "A") { Level = 1 });
+                graph.Tables.Add(new Table("B", "B"));
+                graph.Relations.Add(new Relation("A", "B"));
+                graph.Relations.Add(new Relation("A", "Missing"));
+            }
+
+            public string GetCaption()
+            {
+                return "Caption";
+            }
+        }
+
+        [Fact]
+        public void GenerateDiagram_SkipsARelationWhoseReferencedTableIsNotInTheGraph()
+        {
+            string xml = new DiaDataDiagrammer(new OneGraphLoader()).GenerateDiagram();
+
+            Assert.NotNull(xml);
+            Assert.Equal(2, Regex.Matches(xml, "Database - Table").Count);
+            Assert.Single(Regex.Matches(xml, "Standard - BezierLine").Cast<Match>());
         }
 
         [Fact]

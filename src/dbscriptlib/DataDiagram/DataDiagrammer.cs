@@ -70,6 +70,7 @@ internal class DataDiagrammer: DataDiagrammerBase {
         byte[] b = new byte[(int)ms.Position];
         ms.Seek(0, SeekOrigin.Begin);
         ms.Read(b, 0, b.Length);
+        bmpPP.Dispose();
         return b;
     }
 
@@ -94,6 +95,8 @@ internal class DataDiagrammer: DataDiagrammerBase {
         Bitmap bmp = new Bitmap(sz.Width, sz.Height * 2);
         Graphics gr = Graphics.FromImage(bmp);
         Paint(gr2, GraphPaintStyle.TableNames, gr, new Size(sz.Width, sz.Height * 2), boldFont);
+        gr.Dispose();
+        boldFont.Dispose();
         bmpCaption = bmp;
         return new SizedObject(bmp, bmp.Size);
     }
@@ -109,6 +112,8 @@ internal class DataDiagrammer: DataDiagrammerBase {
         Bitmap bmp = new Bitmap(sz.Width, sz.Height * 2);
         Graphics gr = Graphics.FromImage(bmp);
         Paint(gr2, GraphPaintStyle.TableNames, gr, new Size(sz.Width, sz.Height * 2), boldFont);
+        gr.Dispose();
+        boldFont.Dispose();
         bmpLogo = bmp;
         return new SizedObject(bmp, bmp.Size);
     }
@@ -132,6 +137,7 @@ internal class DataDiagrammer: DataDiagrammerBase {
         Paint(g, GraphPaintStyle.BoxMatrix, gr,
               new Size(sz.Width * uMaxLevel,
                        sz.Height * (g.Tables.Count + 1)), f);
+        gr.Dispose();
         return new SizedObject(bmp, bmp.Size);
     }
 
@@ -148,10 +154,17 @@ internal class DataDiagrammer: DataDiagrammerBase {
     internal override void EndOutput(Size size) {
         // The packed bitmap is redrawn onto a white one cut to the final height, so the unused
         // part below the lowest packed item is dropped.
+        grP.Dispose();
         bmpPP = new Bitmap(size.Width, size.Height);
         grP = Graphics.FromImage(bmpPP);
         grP.FillRectangle(Brushes.White, 0, 0, size.Width, size.Height);
         grP.DrawImageUnscaled(bmpP, 0, 0);
+        // The layout is done: the packed bitmap, the measuring surface and the font are released.
+        grP.Dispose();
+        bmpP.Dispose();
+        grBase.Dispose();
+        bmpBase.Dispose();
+        f.Dispose();
     }
 
     /// <summary>

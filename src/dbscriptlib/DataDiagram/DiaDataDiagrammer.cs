@@ -567,10 +567,10 @@ namespace dbscriptlib.DataDiagram
 				foreach( Relation r in obj.g.Relations )
 				{
 					Table tFrom = obj.g.TableFromId( r.Objid );
-					// Relations whose source table is not in this graph are skipped.
-					if( tFrom != null )
+					Table tTo = obj.g.TableFromId( r.Referencedid );
+					// Relations whose ends are not both in this graph are skipped.
+					if( tFrom != null && tTo != null )
 					{
-						Table tTo = obj.g.TableFromId( r.Referencedid );
 						float xFrom = pt.X + tFrom.MatrixPos.X;
 						float yFrom = pt.Y + tFrom.MatrixPos.Y;
 						float xTo = pt.X + tTo.MatrixPos.X;
@@ -601,6 +601,12 @@ namespace dbscriptlib.DataDiagram
 		/// </summary>
 		internal override void EndOutput( Size size )
 		{
+			// The measuring surface and fonts from CreateLayout are no longer needed.
+			grBase.Dispose();
+			bmpBase.Dispose();
+			fB.Dispose();
+			f.Dispose();
+
 			wr.WriteEndElement();
 			wr.WriteEndElement();
 			wr.WriteEndDocument();

@@ -31,8 +31,10 @@ namespace vsslndepvis.Controls
         {
             EnableButtons(SlnState.None);
             // A 1x1 placeholder keeps imgChart.Image non-null, which ZoomImage reads without a
-            // null check.
+            // null check. The previous chart is released once the placeholder is shown.
+            Image previous = imgChart.Image;
             imgChart.Image = new Bitmap(1, 1);
+            previous?.Dispose();
 
             ddlZoomFactor.SelectedItem = factor100;
         }
@@ -181,7 +183,10 @@ namespace vsslndepvis.Controls
         private void GenerateAndLoadImage()
         {
             rgbPng = GeneratePng();
+            // The previous chart is released once the new one is shown.
+            Image previous = imgChart.Image;
             imgChart.Image = new Bitmap(new MemoryStream(rgbPng));
+            previous?.Dispose();
             ddlZoomFactor.SelectedItem = factor100;
 
             AdjustImage();
@@ -230,8 +235,8 @@ namespace vsslndepvis.Controls
                 size = new Size((int)(size.Width * zf.Factor / 100.0), (int)(size.Height * zf.Factor / 100.0));
                 imgChart.SizeMode = PictureBoxSizeMode.Zoom;
                 imgChart.Size = size;
-                // The scroll area uses the unscaled image size, not the zoomed size.
-                paImage.AutoScrollMinSize = imgChart.Image.Size;
+                // The scroll area follows the zoomed size.
+                paImage.AutoScrollMinSize = size;
             }
             else
             {
