@@ -125,15 +125,15 @@ namespace vsslndepvis
                     }
                 }
             }
-            int cnt1 = 0;
+            int graph = 0;
             // Flood fill: the unassigned project with the highest Level seeds a group. The group
             // spreads over all references in both directions, including cycle ones.
             while (Projects.Any(piT => piT.Graph == 0))
             {
-                cnt1++;
-                output.Display("calculating dependency graph " + cnt1);
+                graph++;
+                output.Display("calculating dependency graph " + graph);
                 ProjectInfo pib = Projects.Where(piT => piT.Graph == 0).OrderByDescending(piT => piT.Level).FirstOrDefault();
-                pib.Graph = cnt1;
+                pib.Graph = graph;
                 List<ProjectInfo> l = new List<ProjectInfo>() { pib };
                 anythingModified = true;
                 while (anythingModified)
@@ -148,7 +148,7 @@ namespace vsslndepvis
                     anythingModified = l2.Count > 0;
                     foreach (ProjectInfo pi in l2)
                     {
-                        pi.Graph = cnt1;
+                        pi.Graph = graph;
                     }
                     l = l2;
                 }

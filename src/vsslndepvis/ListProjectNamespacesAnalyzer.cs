@@ -12,10 +12,10 @@ namespace vsslndepvis
 
             // The C# pattern allows an opening brace on the same line. Group 1 captures the name
             // up to the first whitespace.
-            System.Text.RegularExpressions.Regex rgnamespace = new System.Text.RegularExpressions.Regex(@"^\s*namespace\s+([^\s]+)\s*(\{\s*)?$");
+            System.Text.RegularExpressions.Regex rgCsNamespace = new System.Text.RegularExpressions.Regex(@"^\s*namespace\s+([^\s]+)\s*(\{\s*)?$");
             // The VB pattern is case-sensitive and needs the name to be the last thing on the
             // line.
-            System.Text.RegularExpressions.Regex rgNamespace = new System.Text.RegularExpressions.Regex(@"^\s*Namespace\s+([^\s]+)\s*$");
+            System.Text.RegularExpressions.Regex rgVbNamespace = new System.Text.RegularExpressions.Regex(@"^\s*Namespace\s+([^\s]+)\s*$");
 
             foreach (ProjectInfo pi in solutionInfo.SelectedProjects.OrderBy(p => p.Name))
             {
@@ -25,14 +25,14 @@ namespace vsslndepvis
                 string nsp = "";
                 if (pi.IsCsProject())
                 {
-                    rg = rgnamespace;
+                    rg = rgCsNamespace;
                     isValid = true;
                     extension = ".cs";
                     nsp = "namespace";
                 }
                 else if (pi.IsVbProject())
                 {
-                    rg = rgNamespace;
+                    rg = rgVbNamespace;
                     isValid = true;
                     extension = ".vb";
                     nsp = "Namespace";
@@ -48,12 +48,12 @@ namespace vsslndepvis
                             string fileName = pi.GetFileName(file);
                             if (!string.IsNullOrEmpty(fileName))
                             {
-                                var sketch = Tools.GetAllLines(fileName);
-                                if (sketch != null)
+                                var fileLines = Tools.GetAllLines(fileName);
+                                if (fileLines != null)
                                 {
                                     // The case-sensitive keyword check filters lines before the
                                     // regex runs.
-                                    foreach (string line in sketch.Where(line => line.Contains(nsp)))
+                                    foreach (string line in fileLines.Where(line => line.Contains(nsp)))
                                     {
                                         System.Text.RegularExpressions.Match m = rg.Match(line);
                                         if (m.Success)

@@ -130,17 +130,16 @@ internal abstract class DataDiagrammerBase {
     /// </summary>
     /// <returns></returns>
     private GraphCollection CalcGraph() {
-        var ldr = loader;
-        GraphCollection gr = new GraphCollection();
+        GraphCollection gc = new GraphCollection();
 
         Stopwatch sw = new Stopwatch();
         Trace.WriteLine("loaddata");
         sw.Reset();
         sw.Start();
-        ldr.LoadData(gr);
+        loader.LoadData(gc);
         // Links are kept both ways so each table can reach its neighbours from either end of a
         // relation.
-        foreach (Graph sgr in gr.GetGraphs()) {
+        foreach (Graph sgr in gc.GetGraphs()) {
             foreach (Relation rt in sgr.Relations) {
                 var t1 = sgr.TableFromId(rt.Objid);
                 if (t1 != null) {
@@ -154,29 +153,29 @@ internal abstract class DataDiagrammerBase {
         }
         sw.Stop();
         Trace.WriteLine(".. " + sw.ElapsedMilliseconds + " ms");
-        gr.Cleanup();
-        gr.InitializeCalculation();
-        int kk = 0;
-        foreach (Graph sgr in gr.GetGraphs()) {
-            kk++;
+        gc.Cleanup();
+        gc.InitializeCalculation();
+        int iGraph = 0;
+        foreach (Graph sgr in gc.GetGraphs()) {
+            iGraph++;
             sgr.ResetPositions();
             float energy;
-            float energy1;
-            float energy2;
+            float miny;
+            float maxy;
             int i = 0;
             // Repeats the force step until total energy falls to 1 or less; a layout that never
             // settles keeps this loop running.
             do {
                 i++;
-                Trace.WriteLine("graph " + kk + " calc " + i);
+                Trace.WriteLine("graph " + iGraph + " calc " + i);
                 sw.Reset();
                 sw.Start();
-                energy = sgr.IterateCalculation(out energy1, out energy2);
+                energy = sgr.IterateCalculation(out miny, out maxy);
                 sw.Stop();
                 Trace.WriteLine(".. " + sw.ElapsedMilliseconds + " ms, energy = " + energy);
             } while (energy > 1.0f);
         }
-        return gr;
+        return gc;
     }
     }
 
