@@ -5,7 +5,7 @@ using System.Text;
 /// <summary>
 /// string writer with customisable encoding
 /// </summary>
-public class EncodingStringWriter : System.IO.StringWriter {
+public class EncodingStringWriter : StringWriter {
     /// <summary>
     /// Reported by the Encoding property in place of the UTF-16 that StringWriter reports by
     /// default, so XML writers declare this encoding.

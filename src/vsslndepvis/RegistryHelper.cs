@@ -32,8 +32,7 @@ namespace vsslndepvis {
                                     List<RegProjectInfo> projects = new List<RegProjectInfo>();
 
 
-                                    string name = "Projects";
-                                    using (var rkKey = rkVersion.OpenSubKey(name, false))
+                                    using (var rkKey = rkVersion.OpenSubKey("Projects", false))
                                     {
                                         if (rkKey != null)
                                         {
@@ -47,7 +46,6 @@ namespace vsslndepvis {
                                                     var packageGuid = rk2.GetValue("Package");
                                                     var possibleProjectExtensions = rk2.GetValue("PossibleProjectExtensions");
                                                     var defaultProjectExtension = rk2.GetValue("DefaultProjectExtension");
-                                                    var projectTypeGuid = s;
 
                                                     // Project types with no name or no owning package
                                                     // are left out, so every kept entry has a
@@ -60,7 +58,7 @@ namespace vsslndepvis {
                                                         {
                                                             Project = projName.ToString(),
                                                             PackageGuid = packageGuid.ToString(),
-                                                            ProjectTypeGuid = projectTypeGuid.ToString(),
+                                                            ProjectTypeGuid = s,
                                                             PossibleProjectExtensions = possibleProjectExtensions != null ?
                                             possibleProjectExtensions.ToString() : defaultProjectExtension != null ? defaultProjectExtension.ToString() : ""
                                                         });
@@ -73,8 +71,7 @@ namespace vsslndepvis {
 
 
                                     List<RegPackageInfo> packages = new List<RegPackageInfo>();
-                                    name = "Packages";
-                                    using (var rkKey = rkVersion.OpenSubKey(name, false))
+                                    using (var rkKey = rkVersion.OpenSubKey("Packages", false))
                                     {
                                         if (rkKey != null)
                                         {

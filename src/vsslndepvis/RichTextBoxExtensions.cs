@@ -12,7 +12,7 @@ namespace vsslndepvis
         private const String NewLine = "\r\n";
         public static void AppendLine(this RichTextBox ed, String s)
         {
-            ed.AppendText(s + vsslndepvis.RichTextBoxExtensions.NewLine);
+            ed.AppendText(s + NewLine);
         }
     }
 }

@@ -30,7 +30,7 @@ namespace vsslndepvis
         {
             try
             {
-                if (System.IO.File.Exists(filename))
+                if (File.Exists(filename))
                 {
                     return new StreamReader(filename);
                 }
@@ -45,7 +45,7 @@ namespace vsslndepvis
         /// </summary>
         public static System.Xml.XmlDocument GetXmlDocument(string filename)
         {
-            if (!System.IO.File.Exists(filename))
+            if (!File.Exists(filename))
             {
                 return null;
             }
@@ -64,13 +64,13 @@ namespace vsslndepvis
         /// </summary>
         public static string[] GetAllLines(string filename)
         {
-            if (!System.IO.File.Exists(filename))
+            if (!File.Exists(filename))
             {
                 return null;
             }
             try
             {
-                return System.IO.File.ReadAllLines(filename);
+                return File.ReadAllLines(filename);
             }
             catch { return null; };
         }

@@ -1,6 +1,7 @@
 namespace dbscriptlib.DataDiagram {
 
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -222,7 +223,7 @@ internal class DataDiagrammer: DataDiagrammerBase {
             case GraphPaintStyle.BoxMatrix: {
                 // Sorting a copy keeps the graph's own table order; rows follow vertical position
                 // from the layout, one row per table.
-                var trs = new System.Collections.Generic.List<Table>(gr.Tables);
+                var trs = new List<Table>(gr.Tables);
                 trs.Sort(new TableYComparer());
                 int y1 = 1;
                 minY = y1;

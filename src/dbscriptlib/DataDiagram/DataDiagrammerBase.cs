@@ -65,7 +65,7 @@ internal abstract class DataDiagrammerBase {
         // Make visual output of graphs
         foreach (Graph gr in gc.GetGraphs()) {
             int uMaxLevel = 0;
-            System.Drawing.Size size = new Size(0, 0);
+            Size size = new Size(0, 0);
             foreach (Table t in gr.Tables) {
                 Size s = Measure(t);
                 if (s.Width > size.Width) {

@@ -445,11 +445,11 @@ namespace dbscriptlib.DataDiagram
 		/// </summary>
 		internal override SizedObject AddGraph( Graph gr, Size size, int uMaxLevel )
 		{
-			Size sz1 = new Size( size.Width, size.Height );
+			Size sz1 = size;
 			sz1.Height += 6;
 			sz1.Width += 35;
 
-			Size sz = new Size( sz1.Width = sz1.Width * uMaxLevel, sz1.Height * ( gr.Tables.Count + 1 ) );
+			Size sz = new Size( sz1.Width * uMaxLevel, sz1.Height * ( gr.Tables.Count + 1 ) );
 
 			DiaObject obj = new DiaObject();
 			obj.g = gr;

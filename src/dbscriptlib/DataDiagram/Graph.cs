@@ -184,7 +184,7 @@ namespace dbscriptlib.DataDiagram
 						maxy = t.Y;
 					}
 
-					float f = t.Y + ( t.vel.y );
+					float f = t.Y + t.vel.y;
 					if( !float.IsNaN( f ) )
 					{
 						t.Y = f;
@@ -210,7 +210,7 @@ namespace dbscriptlib.DataDiagram
 			}
 
 			// Distances beyond ±10000 are replaced by ±1000.
-			float fRelY = (float) ( oth.Y - t.Y );
+			float fRelY = oth.Y - t.Y;
 			if( Math.Abs( fRelY ) > 10000.0f )
 			{
 				fRelY = 1000 * Math.Sign( fRelY );
